@@ -168,7 +168,9 @@ namespace UnityEngine
     public static class Time
     {
         public static float timeScale { get; set; } = 1f;
-        public static float deltaTime { get; internal set; }
+        internal static float frameLength;
+
+        public static float deltaTime => frameLength * timeScale;
     }
 
     public enum CursorLockMode { None, Locked }
@@ -193,7 +195,7 @@ namespace UnityEngine
         // One frame: Awake, then Start before the first Update, then Update, then the coroutines resume.
         public static void Frame(float seconds)
         {
-            Time.deltaTime = seconds * Time.timeScale;
+            Time.frameLength = seconds;
             List<Coroutine> resuming = running.ToList();
             List<MonoBehaviour> behaviours = scene.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
             foreach (MonoBehaviour behaviour in behaviours.Where(b => !b.awoken))
@@ -229,7 +231,7 @@ namespace UnityEngine
             Input.pressed = null;
             Input.axes.Clear();
             Time.timeScale = 1f;
-            Time.deltaTime = 0f;
+            Time.frameLength = 0f;
             Cursor.visible = true;
             Cursor.lockState = CursorLockMode.None;
         }
