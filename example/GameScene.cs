@@ -8,6 +8,8 @@ namespace Example
     // The scene the scripts expect, laid out as the scene's objects and the Inspector would.
     public class GameScene
     {
+        public const float FrameLength = 1f / 60f;
+
         public readonly GameObject robot = new GameObject("CubeRobot", typeof(Rigidbody));
         public readonly GameObject player = new GameObject("FPSController", typeof(FirstPersonControllerCustom));
         public readonly GameObject[] buttons = new GameObject[6];
@@ -49,7 +51,21 @@ namespace Example
             menu.cmdslot3_obj = slots[2];
             menu.cmdslot4_obj = slots[3];
 
-            Engine.Frame(1f / 60f);
+            Engine.Frame(FrameLength);
+        }
+
+        // The player presses E for one frame.
+        public static void PressE()
+        {
+            Engine.Press(KeyCode.E);
+            Engine.Frame(FrameLength);
+        }
+
+        // Frames of FrameLength play for that long.
+        public static void Wait(float seconds)
+        {
+            for (int frame = 0; frame < Math.Round(seconds / FrameLength); frame++)
+                Engine.Frame(FrameLength);
         }
 
         // The event system drops a button, or nothing where no button has that name, on slot 1 to 4.

@@ -9,8 +9,6 @@ namespace Example
     // Plays the player's actions, one a line on standard input, in the engine's place.
     public static class Program
     {
-        const float FrameLength = 1f / 60f;
-
         public static void Main()
         {
             var scene = new GameScene();
@@ -21,8 +19,7 @@ namespace Example
                 switch (words.FirstOrDefault())
                 {
                     case "E" when words.Length == 1:
-                        Engine.Press(KeyCode.E);
-                        Engine.Frame(FrameLength);
+                        GameScene.PressE();
                         break;
                     case "drop" when words.Length == 3 && int.TryParse(words[2], out int slot) && slot >= 1 && slot <= 4:
                         scene.Drop(words[1], slot);
@@ -38,8 +35,7 @@ namespace Example
                         Engine.Hold("Vertical", v);
                         break;
                     case "wait" when words.Length == 2 && TryParse(words[1], out float seconds):
-                        for (int frame = 0; frame < Math.Round(seconds / FrameLength); frame++)
-                            Engine.Frame(FrameLength);
+                        GameScene.Wait(seconds);
                         break;
                     default:
                         Console.WriteLine($"unknown action: {line}");

@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using Example;
 using UnityEngine;
@@ -21,18 +20,6 @@ namespace Tests
             scene = new GameScene();
         }
 
-        static void Play(float seconds)
-        {
-            for (int frame = 0; frame < Math.Round(seconds * 60); frame++)
-                Engine.Frame(1f / 60f);
-        }
-
-        static void PressE()
-        {
-            Engine.Press(KeyCode.E);
-            Engine.Frame(1f / 60f);
-        }
-
         static void AssertNear(Vector3 expected, Vector3 actual)
         {
             Assert.Equal(expected.x, actual.x, 0.1f);
@@ -46,23 +33,23 @@ namespace Tests
             var fps = scene.player.GetComponent<FirstPersonControllerCustom>();
             Engine.Hold("Horizontal", 1f);
 
-            PressE();
+            GameScene.PressE();
             Assert.True(Bot_Ins_Menu.menuActive);
             Assert.True(scene.menu.botMenuUI.activeSelf);
             Assert.False(fps.enabled);
             Assert.Equal(0f, Time.timeScale);
             Vector3 before = scene.player.transform.position;
-            Play(1f);
+            GameScene.Wait(1f);
             Assert.Equal(before, scene.player.transform.position);
             Assert.True(Cursor.visible);
             Assert.Equal(CursorLockMode.None, Cursor.lockState);
 
-            PressE();
+            GameScene.PressE();
             Assert.False(Bot_Ins_Menu.menuActive);
             Assert.False(scene.menu.botMenuUI.activeSelf);
             Assert.True(fps.enabled);
             Assert.Equal(1f, Time.timeScale);
-            Play(1f);
+            GameScene.Wait(1f);
             AssertNear(new Vector3(before.x + 5f, before.y, before.z), scene.player.transform.position);
             Assert.False(Cursor.visible);
             Assert.Equal(CursorLockMode.Locked, Cursor.lockState);
@@ -86,19 +73,19 @@ namespace Tests
         [Fact]
         public void TheStackMovesTheRobotByEachCommandInTurn_OnceTheMenuIsClosed()
         {
-            PressE();
+            GameScene.PressE();
             scene.Drop("Move_Pos_X_Cmd", 1);
             scene.Drop("Move_Pos_Z_Cmd", 2);
             scene.Drop("Move_Neg_Y_Cmd", 3);
             scene.Drop("Move_Pos_X_Cmd", 4);
             scene.menu.RunTheStack();
-            Play(2f);
+            GameScene.Wait(2f);
             Assert.Equal(new Vector3(0f, 0f, 0f), scene.robot.transform.position);
 
-            PressE();
-            Play(1.5f);
+            GameScene.PressE();
+            GameScene.Wait(1.5f);
             AssertNear(new Vector3(5f, 0f, 0f), scene.robot.transform.position);
-            Play(11f);
+            GameScene.Wait(11f);
             AssertNear(new Vector3(20f, -10f, 10f), scene.robot.transform.position);
             Assert.False(scene.slots[0].GetComponent<CommandSlot_1>().onSlot);
             Assert.False(scene.slots[1].GetComponent<CommandSlot_2>().onSlot);
@@ -112,7 +99,7 @@ namespace Tests
             scene.Drop("Move_Neg_X_Cmd", 2);
             scene.Drop("Move_Neg_Z_Cmd", 4);
             scene.menu.RunTheStack();
-            Play(7f);
+            GameScene.Wait(7f);
             AssertNear(new Vector3(-10f, 0f, -10f), scene.robot.transform.position);
         }
 
