@@ -89,7 +89,9 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(string methodName, object value)
         {
-            MethodInfo method = methodName == null ? null : GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            if (string.IsNullOrEmpty(methodName))
+                throw new NullReferenceException("methodName is null or empty");
+            MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             if (method == null)
             {
                 Debug.Log($"Could not start coroutine '{methodName}': {GetType().Name} has no such method");

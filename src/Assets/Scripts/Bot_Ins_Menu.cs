@@ -269,10 +269,15 @@ namespace UnityStandardAssets.Characters.FirstPerson
             cmdslot4_script.onSlot = false;
 
             //run stack functions in correct sequential order (1 -> 4)
-            yield return StartCoroutine(firstfunc, 3); //seconds
-            yield return StartCoroutine(secondfunc, 3);
-            yield return StartCoroutine(thirdfunc, 3);
-            yield return StartCoroutine(fourthfunc, 3);
+            //an empty slot has no function to run
+            if (!string.IsNullOrEmpty(firstfunc))
+                yield return StartCoroutine(firstfunc, 3); //seconds
+            if (!string.IsNullOrEmpty(secondfunc))
+                yield return StartCoroutine(secondfunc, 3);
+            if (!string.IsNullOrEmpty(thirdfunc))
+                yield return StartCoroutine(thirdfunc, 3);
+            if (!string.IsNullOrEmpty(fourthfunc))
+                yield return StartCoroutine(fourthfunc, 3);
 
             ResetStack();
         }
