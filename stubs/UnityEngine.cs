@@ -242,8 +242,6 @@ namespace UnityEngine
 
 namespace UnityEngine.EventSystems
 {
-    public class EventSystem { }
-
     public class PointerEventData
     {
         public GameObject pointerDrag;

@@ -2,7 +2,6 @@ using UnityEngine;
 
 using TMPro;
 using System.Collections;
-using EventSystem = UnityEngine.EventSystems.EventSystem;
 
 namespace UnityStandardAssets.Characters.FirstPerson
 {
